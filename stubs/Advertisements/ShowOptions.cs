@@ -1,0 +1,8 @@
+// Stand-in for the Unity Ads SDK (UnityEngine.Advertisements.ShowOptions).
+using System;
+
+namespace UnityEngine.Advertisements;
+
+public class ShowOptions {
+    public Action<ShowResult> resultCallback { get; set; }
+}
