@@ -45,5 +45,5 @@ public static class Engine {
         ChartboostSDK.Chartboost.Reset();
     }
 
-    static List<MonoBehaviour> Behaviours() => GameObject.scene.Where(go => go.activeSelf).SelectMany(go => go.components).OfType<MonoBehaviour>().ToList();
+    static List<MonoBehaviour> Behaviours() => GameObject.ActiveComponents().OfType<MonoBehaviour>().ToList();
 }

@@ -39,4 +39,9 @@ public class GameObject : Object {
     }
 
     public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
+
+    /// <summary>
+    /// The components of the live, active objects, which the engine runs and finds.
+    /// </summary>
+    internal static IEnumerable<Component> ActiveComponents() => scene.Where(go => go.activeSelf).SelectMany(go => go.components);
 }

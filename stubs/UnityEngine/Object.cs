@@ -35,7 +35,5 @@ public class Object {
 
     public static void DontDestroyOnLoad(Object target) => ((GameObject)target).kept = true;
 
-    public static T FindObjectOfType<T>() where T : Object {
-        return GameObject.scene.Where(go => go.activeSelf).SelectMany(go => go.components).OfType<T>().FirstOrDefault();
-    }
+    public static T FindObjectOfType<T>() where T : Object => GameObject.ActiveComponents().OfType<T>().FirstOrDefault();
 }
