@@ -242,6 +242,7 @@ public class AdsManager : MonoBehaviour {
     bool ShowAdColony() {
         if (_adRegular != null) {
             AdColony.Ads.ShowAd(_adRegular);
+            _adRegular = null;
 
             curAdsId = Ads.Chartboost;
             timeToShowAdsDelay = delayBetweenAds;
@@ -323,6 +324,7 @@ public class AdsManager : MonoBehaviour {
     bool ShowAdColonyReward() {
         if (_adReward != null) {
             AdColony.Ads.ShowAd(_adReward);
+            _adReward = null;
             
             curAdsV4VCId = Ads.Chartboost;
             return true;

@@ -97,6 +97,12 @@ public class AdsTests {
         Assert.Equal(100, Money());
         ads.ShowAdsReward(1);
         Assert.Equal(130, Money());
+
+        // AdColony's turn comes again before its next ad arrives: the shown one is spent.
+        ads.ShowAdsReward();
+        Shown();
+        ads.ShowAdsReward();
+        Assert.StartsWith("Chartboost", Shown());
     }
 
     [Fact]

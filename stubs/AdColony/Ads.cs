@@ -1,5 +1,5 @@
-// Stand-in for the AdColony SDK (AdColony.Ads): serves an ad for each configured zone and prints what
-// it shows; nothing is fetched from the network.
+// Stand-in for the AdColony SDK (AdColony.Ads): serves an ad for each configured zone at the end of
+// the frame it is requested in, and prints what it shows; nothing is fetched from the network.
 using System;
 using System.Collections.Generic;
 
@@ -7,6 +7,7 @@ namespace AdColony;
 
 public static class Ads {
     static readonly HashSet<string> zones = new();
+    static readonly List<string> requested = new();
 
     /// <summary>
     /// Stand-in only, the network's dashboard part: the zones that reward a view, with the
@@ -23,6 +24,14 @@ public static class Ads {
 
     public static void RequestInterstitialAd(string zoneId, object adOptions) {
         if (zones.Contains(zoneId)) {
+            requested.Add(zoneId);
+        }
+    }
+
+    internal static void Deliver() {
+        string[] arrived = requested.ToArray();
+        requested.Clear();
+        foreach (string zoneId in arrived) {
             OnRequestInterstitial?.Invoke(new InterstitialAd(zoneId));
         }
     }
@@ -38,6 +47,7 @@ public static class Ads {
 
     internal static void Reset() {
         zones.Clear();
+        requested.Clear();
         RewardedZones.Clear();
         OnRequestInterstitial = null;
         OnRewardGranted = null;

@@ -8,7 +8,8 @@ namespace UnityEngine;
 
 public static class Engine {
     /// <summary>
-    /// One frame: Start once before a behaviour's first Update, then Update, on live, active objects.
+    /// One frame: Start once before a behaviour's first Update, then Update, on live, active objects;
+    /// then the AdColony ads requested arrive.
     /// </summary>
     public static void Frame(float seconds) {
         Time.deltaTime = seconds;
@@ -24,6 +25,7 @@ public static class Engine {
                 behaviour.Send("Update");
             }
         }
+        AdColony.Ads.Deliver();
     }
 
     public static void DrawGizmos() {
