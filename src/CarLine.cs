@@ -47,7 +47,7 @@ public class CarLine : MonoBehaviour {
 		
 		// myDraw true builds the ribbon mesh; false feeds the LineRenderer.
 		if (myDraw) {
-			LineRender();
+			DrawRibbon();
 		} else {
 			DrawLine();
 		}
@@ -67,68 +67,68 @@ public class CarLine : MonoBehaviour {
 		}
 	}
 
-	void LineRender() {
+	void DrawRibbon() {
 		// Two vertices per corner and six indices per segment: 4 corners give 8 vertices and 18
 		// indices. With fewer than two corners nothing is rebuilt, and the previous mesh stays.
-		int num = path.corners.Length * 2;
-		int num2 = (path.corners.Length - 1) * 6;
+		int vertexCount = path.corners.Length * 2;
+		int indexCount = (path.corners.Length - 1) * 6;
 		
-		if (num2 <= 0) {
+		if (indexCount <= 0) {
 			return;
 		}
 
-		if (_positions == null || _positions.Length != num) {
-			_positions = new Vector3[num];
+		if (_positions == null || _positions.Length != vertexCount) {
+			_positions = new Vector3[vertexCount];
 		}
-		if (_colors == null || _colors.Length != num) {
-			_colors = new Color[num];
+		if (_colors == null || _colors.Length != vertexCount) {
+			_colors = new Color[vertexCount];
 		}
-		if (_uv == null || _uv.Length != num) {
-			_uv = new Vector2[num];
+		if (_uv == null || _uv.Length != vertexCount) {
+			_uv = new Vector2[vertexCount];
 		}
 
-        float z = point.transform.position.z;
-        float z2 = target.position.z;
+        float pointZ = point.transform.position.z;
+        float targetZ = target.position.z;
 
         for (int i = 0; i < path.corners.Length; i++) {
-            Vector3 vector = path.corners[i];
+            Vector3 corner = path.corners[i];
 
             // An inner corner is offset at right angles to the line between its neighbours. The x
             // sign and the z order of the ends decide which vertex goes to which side, so the pair
             // order stays consistent along the strip.
             if (i != 0 && i != path.corners.Length - 1) {
-                Vector3 vector2 = (vector - path.corners[i + 1]);
-                Vector3 vector3 = vector2 - Vector3.Project(vector2, path.corners[i - 1] - path.corners[i + 1]);
+                Vector3 fromNext = corner - path.corners[i + 1];
+                Vector3 offset = fromNext - Vector3.Project(fromNext, path.corners[i - 1] - path.corners[i + 1]);
                 
-                if (vector3.x >= 0f) {
-                    if (z <= z2) {   
-                        _positions[i * 2] = vector + vector3.normalized * width * 0.5f;
-                        _positions[i * 2 + 1] = vector - vector3.normalized * width * 0.5f;
+                if (offset.x >= 0f) {
+                    if (pointZ <= targetZ) {   
+                        _positions[i * 2] = corner + offset.normalized * width * 0.5f;
+                        _positions[i * 2 + 1] = corner - offset.normalized * width * 0.5f;
                     } else {
-                        _positions[i * 2] = vector - vector3.normalized * width * 0.5f;
-                        _positions[i * 2 + 1] = vector + vector3.normalized * width * 0.5f;
+                        _positions[i * 2] = corner - offset.normalized * width * 0.5f;
+                        _positions[i * 2 + 1] = corner + offset.normalized * width * 0.5f;
                     }
                 } else {
-                    if (z <= z2) {   
-                        _positions[i * 2] = vector - vector3.normalized * width * 0.5f;
-                        _positions[i * 2 + 1] = vector + vector3.normalized * width * 0.5f;
+                    if (pointZ <= targetZ) {   
+                        _positions[i * 2] = corner - offset.normalized * width * 0.5f;
+                        _positions[i * 2 + 1] = corner + offset.normalized * width * 0.5f;
                     } else {
-                        _positions[i * 2] = vector + vector3.normalized * width * 0.5f;
-                        _positions[i * 2 + 1] = vector - vector3.normalized * width * 0.5f;
+                        _positions[i * 2] = corner + offset.normalized * width * 0.5f;
+                        _positions[i * 2 + 1] = corner - offset.normalized * width * 0.5f;
                     }
                 }
             } else {
-                Vector3 vector4;
+                Vector3 side;
                 
                 // End corners take their side direction from the first or last segment.
                 if (i == 0) {
-                    vector4 = Quaternion.FromToRotation(Vector3.forward, path.corners[i + 1] - vector) * Vector3.right;
+                    side = Quaternion.FromToRotation(Vector3.forward, path.corners[i + 1] - corner) * Vector3.right;
                 } else {
-                    vector4 = Quaternion.FromToRotation(Vector3.forward, vector - path.corners[i - 1]) * Vector3.right;
+                    side = Quaternion.FromToRotation(Vector3.forward, corner - path.corners[i - 1]) * Vector3.right;
                 }
                 
-                _positions[i * 2] = vector + vector4 * width * 0.5f;
-                _positions[i * 2 + 1] = vector - vector4 * width * 0.5f;
+                _positions[i * 2] = corner + side * width * 0.5f;
+                _positions[i * 2 + 1] = corner - side * width * 0.5f;
             }
             // V runs from 0 to 1 along the path: 3 corners give 0, 0.5, 1.
             _uv[i * 2] = new Vector2(0f, (float)i / (float)(path.corners.Length - 1));
@@ -137,8 +137,8 @@ public class CarLine : MonoBehaviour {
             _colors[i * 2 + 1] = Color.white;
         }
         // Indices depend only on the corner count, so they are rebuilt only when it changes.
-        if (_indices == null || _indices.Length != num2) {
-            _indices = new int[num2];
+        if (_indices == null || _indices.Length != indexCount) {
+            _indices = new int[indexCount];
 
             // Each segment becomes two triangles from its four vertices.
             for (int i = 0; i < path.corners.Length - 1; i++) {
