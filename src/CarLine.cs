@@ -131,8 +131,8 @@ public class CarLine : MonoBehaviour {
                 _positions[i * 2 + 1] = corner - side * width * 0.5f;
             }
             // V runs from 0 to 1 along the path: 3 corners give 0, 0.5, 1.
-            _uv[i * 2] = new Vector2(0f, (float)i / (float)(path.corners.Length - 1));
-            _uv[i * 2 + 1] = new Vector2(1f, (float)i / (float)(path.corners.Length - 1));
+            _uv[i * 2] = new Vector2(0f, (float)i / (path.corners.Length - 1));
+            _uv[i * 2 + 1] = new Vector2(1f, (float)i / (path.corners.Length - 1));
             _colors[i * 2] = Color.white;
             _colors[i * 2 + 1] = Color.white;
         }
