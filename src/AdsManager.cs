@@ -89,8 +89,8 @@ public class AdsManager : MonoBehaviour {
 
         // Ads stay on unless the stored value equals the one DisableAds writes; a missing key
         // reads as empty and leaves ads on.
-        string adsEnableKey = PlayerPrefs.GetString("nY9Eo5l", string.Empty);
-        if (adsEnableKey == "ssfo75fb") {
+        string adsEnableValue = PlayerPrefs.GetString("nY9Eo5l", string.Empty);
+        if (adsEnableValue == "ssfo75fb") {
             adsEnabled = false;
         } else {
             adsEnabled = true;
@@ -153,10 +153,10 @@ public class AdsManager : MonoBehaviour {
         }
     }
 
-    void RequestInterstitialAd(AdColony.InterstitialAd _ad) {
-        if (_ad.ZoneId == adcolonyZoneV4VC) {
+    void RequestInterstitialAd(AdColony.InterstitialAd ad) {
+        if (ad.ZoneId == adcolonyZoneV4VC) {
             AdColony.Ads.RequestInterstitialAd(adcolonyZoneV4VC, null); 
-        } else if (_ad.ZoneId == adcolonyZone) {
+        } else if (ad.ZoneId == adcolonyZone) {
             AdColony.Ads.RequestInterstitialAd(adcolonyZone, null); 
         }
     }
@@ -176,8 +176,8 @@ public class AdsManager : MonoBehaviour {
     /// Forces one network: 0 Unity, 1 AdColony, 2 Chartboost; other values do nothing. This skips
     /// the opt-out and the cooldown.
     /// </summary>
-    public void ShowAds(int num) {
-        switch(num) {
+    public void ShowAds(int network) {
+        switch(network) {
             case 0:
                 ShowUnity();
             break;
