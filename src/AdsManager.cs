@@ -385,7 +385,7 @@ public class AdsManager : MonoBehaviour {
     }
 
     void OnV4VCResult(string zoneId, bool success, string name, int amount) {
-        if (success == true) {
+        if (success) {
             Reward();
         }
     }
