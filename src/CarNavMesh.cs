@@ -6,7 +6,7 @@ public class CarNavMesh : MonoBehaviour {
 
     NavMeshAgent agent;
     public bool setDest;
-    bool first;
+    bool warped;
 
     void Start () {
         agent = GetComponent<NavMeshAgent>();
@@ -17,8 +17,8 @@ public class CarNavMesh : MonoBehaviour {
         
         // On the first frame the agent is warped onto the car; after that it either paths to the
         // car or snaps to it.
-        if (!first) {
-            first = true;
+        if (!warped) {
+            warped = true;
             agent.Warp(car.position);
         }
 
